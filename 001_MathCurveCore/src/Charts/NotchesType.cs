@@ -1,0 +1,8 @@
+namespace MathCurve.Core.Charts
+{
+    public enum NotchesType : byte
+    {
+        FixedCount,
+        FixedSize,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Text.RegularExpressions;
+
+namespace MathCurve.Core.Expressions.Parser
+{
+  public class NumberMatch : LexemMatch
+  {
+    private static string _namberRegExp = @"\d*(?:\d\.|\.\d|\d)\d*(?:e[+\-]\d+)?";
+
+    public NumberMatch()
+    {
+      _regex = new Regex(_namberRegExp);
+    }
+  }
+}

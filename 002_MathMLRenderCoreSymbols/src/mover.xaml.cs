@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+
+namespace MathML.Render.Core.Symbols
+{
+    /// <summary>
+    /// mover.xaml 的交互逻辑
+    /// </summary>
+    public partial class mover : BaseControl
+    {
+        public mover(string source, int lv)
+            : base(source, lv)
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnInitData()
+        {
+            base.OnInitData();
+
+            List<XElement> elements = XElement.Parse(Source).Elements().ToList<XElement>();
+
+            if (elements.Count() == 2)
+            {
+                bool ok = false;
+                BaseControl sym1 = SymbolFactory.CreateSymbol(elements[1].Name.ToString().Trim(),
+                    elements[1], Lv + 1, out ok);
+
+                if (ok) this.content2.Content = sym1;
+
+                ok = false;
+                BaseControl base_sym = SymbolFactory.CreateSymbol(elements[0].Name.ToString().Trim(),
+                    elements[0], Lv, out ok);
+                if (ok) this.content1.Content = base_sym;
+
+            }
+        }
+
+        protected override Size ArrangeOverride(Size arrangeBounds)
+        {
+            Size size = base.ArrangeOverride(arrangeBounds);
+
+            this.CenterLineHeight = this.content2.Margin.Top +
+                this.content2.ActualHeight +
+                this.content1.Margin.Top + this.content1.ActualHeight / 2;
+            return size;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Windows;
+using System.Drawing;
+
+namespace WikiCaptureLib
+{
+    public class ScreenCaputredEventArgs : EventArgs
+    {
+        public System.Drawing.Bitmap Bmp { get; private set; }
+        public ScreenCaputredEventArgs(System.Drawing.Bitmap bmp)
+        {
+            this.Bmp = bmp;
+        }
+    }
+
+    public class ScreenCapture
+    {
+        public event EventHandler<EventArgs> ScreenCaputreCancelled;
+        public event EventHandler<ScreenCaputredEventArgs> ScreenCaputreSaved;
+        public event EventHandler<ScreenCaputredEventArgs> ScreenCaputreCompleted;
+
+        public void StartCaputre(int timeOutSeconds, CaptureType caputreType,
+            string exitText, string completeText)
+        {
+            StartCaputre(timeOutSeconds, null, caputreType,
+                exitText, completeText);          
+        }
+
+        public void StartCaputre(int timeOutSeconds, System.Windows.Size? defaultSize, CaptureType caputreType,
+        string exit, string complete)
+        {
+            MaskWindow window = new MaskWindow(this);
+
+            window.ShowMaskWindow(timeOutSeconds, defaultSize, caputreType);
+            window.BindLanuage(exit, complete);
+        }
+
+        internal void OnScreenCaputreCompleted(object sender, System.Drawing.Bitmap capturedBmp)
+        {
+            if (ScreenCaputreCompleted != null)
+            {
+                ScreenCaputreCompleted(sender, new ScreenCaputredEventArgs(capturedBmp));
+            }
+        }
+
+        internal void OnScreenCaputreCancelled(object sender)
+        {
+            if (ScreenCaputreCancelled != null)
+            {
+                ScreenCaputreCancelled(sender, EventArgs.Empty);
+            }
+        }
+        internal void OnScreenCaputreSaved(object sender, System.Drawing.Bitmap capturedBmp)
+        {
+            if (ScreenCaputreSaved != null)
+            {
+                ScreenCaputreSaved(sender, new ScreenCaputredEventArgs(capturedBmp));
+            }
+        }
+    }
+}
