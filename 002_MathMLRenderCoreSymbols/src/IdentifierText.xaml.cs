@@ -19,7 +19,7 @@ namespace MathML.Render.Core.Symbols
         protected override void OnInitData()
         {
             base.OnInitData();
-            tb_mi.FontSize = Config.GetFontSize(this.Lv);
+            tb_mi.FontSize = Config.GetFontSize(this.Level);
             if (this.Source != null)
             {
                 tb_mi.Text = System.Xml.Linq.XElement.Parse(this.Source).Value;

@@ -17,7 +17,7 @@ namespace MathML.Render.Core.Symbols
         protected override void OnInitData()
         {
             base.OnInitData();
-            tb_mn.FontSize = Config.GetFontSize(this.Lv);
+            tb_mn.FontSize = Config.GetFontSize(this.Level);
             if (this.Source != null)
             {
                 tb_mn.Text = System.Xml.Linq.XElement.Parse(this.Source).Value;

@@ -26,7 +26,7 @@ namespace MathML.Render.Core.Symbols
             {
                 bool ok = false;
                 BaseControl sym = SymbolFactory.CreateSymbol(elements[0].Name.ToString().Trim(),
-                    elements[0], Lv, out ok);
+                    elements[0], Level, out ok);
                 if (ok) this.content.Content = sym;
             }
         }

@@ -28,18 +28,18 @@ namespace MathML.Render.Core.Symbols
             {
                 bool ok = false;
                 BaseControl sym1 = SymbolFactory.CreateSymbol(elements[1].Name.ToString().Trim(),
-                    elements[1], Lv + 1, out ok);
+                    elements[1], Level + 1, out ok);
 
                 if (ok) this.content2.Content = sym1;
 
                 ok = false;
                 BaseControl base_sym = SymbolFactory.CreateSymbol(elements[0].Name.ToString().Trim(),
-                    elements[0], Lv, out ok);
+                    elements[0], Level, out ok);
                 if (ok) this.content1.Content = base_sym;
 
                 ok = false;
                 BaseControl sym2 = SymbolFactory.CreateSymbol(elements[2].Name.ToString().Trim(),
-                    elements[2], Lv + 1, out ok);
+                    elements[2], Level + 1, out ok);
 
                 if (ok) this.content3.Content = sym2;
             }

@@ -46,7 +46,7 @@ namespace MathML.Render.Core.Symbols
                 {
                     ok = false;
                     sym = SymbolFactory.CreateSymbol(mtd_s[j].Name.ToString().Trim(),
-                        mtd_s[j], this.Lv, out ok);
+                        mtd_s[j], this.Level, out ok);
                     sym.Margin = new Thickness(2, 2, 2, 2);
                     if (ok)
                     {

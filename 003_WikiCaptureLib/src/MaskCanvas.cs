@@ -88,6 +88,7 @@ namespace WikiCaptureLib
                 toolBar = new Toolbar();
                 toolBar.CaptureExit += toolBar_CaptureExit;
                 toolBar.CaptureComplete += toolBar_CaptureComplete;
+                toolBar.CaptureSave += toolBar_CaptureSave;
             }
             catch (Exception)
             {
@@ -300,10 +301,21 @@ namespace WikiCaptureLib
             }
         }
 
+        // Invoked when Save button is clicked
+        private void toolBar_CaptureSave()
+        {
+            if (MaskWindow == null) return;
+
+            MaskWindow.CancelCaputre();
+            MaskWindow.ScreenCaputre.OnScreenCaputreSaved(null, CaputreScreenType == CaptureType.Normal
+                ? RegionCapture(selectionRegion) : IrregularCapture(this.irregularObject, MaskWindow));
+        }
+
         // Invoked when Exit button is clicked
         private void toolBar_CaptureExit()
         {
             MaskWindow.CancelCaputre();
+            MaskWindow.ScreenCaputre.OnScreenCaputreCancelled(null);
         }
 
         internal void HandleIndicatorMouseDown(MouseButtonEventArgs e)

@@ -13,6 +13,12 @@ namespace WikiCaptureLib
         }
     }
 
+    public enum CaptureType
+    {
+        Normal,
+        Irregular
+    }
+
     public class ScreenCapture
     {
         public event EventHandler<EventArgs> ScreenCaputreCancelled;

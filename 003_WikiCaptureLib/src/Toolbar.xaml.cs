@@ -3,6 +3,10 @@ using System.Windows.Controls;
 
 namespace WikiCaptureLib
 {
+    public delegate void CaptureExitEventHandler();
+
+    public delegate void CaptureCompleteEventHandler();
+
     /// <summary>
     /// Interaction logic for Toolbar.xaml
     /// </summary>
@@ -14,6 +18,8 @@ namespace WikiCaptureLib
         public event CaptureExitEventHandler CaptureExit;
 
         public event CaptureCompleteEventHandler CaptureComplete;
+
+        public event CaptureCompleteEventHandler CaptureSave;
 
         public Toolbar()
         {
@@ -47,6 +53,10 @@ namespace WikiCaptureLib
 
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
+            if (this.CaptureSave != null)
+            {
+                this.CaptureSave();
+            }
         }
 
         private void btnComplete_Click(object sender, RoutedEventArgs e)

@@ -106,6 +106,8 @@ namespace MathCurve.Core.Charts
 
         public void Zoom(double factor, Point2D center)
         {
+            Scale *= factor;
+            Center = center + (Center - center) * factor;
         }
 
         public void Move(Point2D delta)

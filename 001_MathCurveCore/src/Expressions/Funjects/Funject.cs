@@ -152,10 +152,9 @@ namespace MathCurve.Core.Expressions.Funjects
 
     public virtual IFunject Simplify()
     {
-      var toR = new Funject();
-      foreach (var item in Args)
-        toR.Args.Add(item.Simplify());
-      toR.Type = Type;
+      var toR = Clone();
+      for (int i = 0; i < toR.Args.Count; i++)
+        toR.Args[i] = toR.Args[i].Simplify();
       return toR;
     }
 

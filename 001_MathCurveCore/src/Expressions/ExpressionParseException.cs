@@ -1,0 +1,8 @@
+using System;
+
+namespace MathCurve.Core.Expressions
+{
+    public class ExpressionParseException : Exception
+    {
+    }
+}
