@@ -18,6 +18,7 @@ namespace WikiCaptureLib
             Canvas.SetTop(this, top);
             this.Background = Utils.MaskWindowBackground;
             this.Padding = new Thickness(4, 2, 4, 2);
+            this.IsHitTestVisible = false;
             text.Foreground = Brushes.White;
             this.Child = text;
         }
