@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MathCurve.Core.Expressions;
 using MathCurve.Core.Expressions.Funjects;
 using Xunit;
@@ -28,7 +29,26 @@ namespace MathCurve.Core.Tests
             Assert.Equal(-0.5, Compute("1 - 3/2"));
             Assert.Equal(-6, Compute("-(1+2)*2"));
             Assert.Equal(5, Compute("+x - -y"));
-            Assert.Equal(64, Compute("2^3^2"));
+            Assert.Equal(512, Compute("2^3^2"));
+            Assert.Equal(-4, Compute("-x^2"));
+        }
+
+        [Fact]
+        public void ParsesDecimalsWhateverTheCulture()
+        {
+            var previous = CultureInfo.CurrentCulture;
+            var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                Assert.Equal(3.5, Compute("1.5 + x"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = previous;
+            }
         }
 
         [Fact]
@@ -62,6 +82,10 @@ namespace MathCurve.Core.Tests
         [InlineData("(1")]
         [InlineData("x+*2")]
         [InlineData("sin()")]
+        [InlineData("x)")]
+        [InlineData("((x)")]
+        [InlineData("2 3")]
+        [InlineData("x $")]
         public void InvalidTextThrows(string text)
         {
             Assert.Throws<ExpressionParseException>(() => new Expression(text));
@@ -83,6 +107,9 @@ namespace MathCurve.Core.Tests
             var f = Parse("(x+1)^2*y - sin(x)/e");
             Assert.Equal("sub(mul(pow(sum(var(x),Number(1)),Number(2)),var(y)),div(sin(var(x)),const(E)))", f.ToString());
             Assert.Equal("(x + 1)^2*y - sin(x)/E", f.ToString(true));
+            Assert.Equal("x - (y - 1)", Parse("x-(y-1)").ToString(true));
+            Assert.Equal("1/(2*sqrt(x))", Parse("sqrt(x)").D("x").ToString(true));
+            Assert.Equal("(x*y)^(x/2)", Parse("(x*y)^(x/2)").ToString(true));
         }
 
         [Fact]

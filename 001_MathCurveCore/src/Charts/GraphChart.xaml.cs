@@ -72,8 +72,8 @@ namespace MathCurve.Core.Charts
 
     void GraphChart_SizeChanged(object sender, SizeChangedEventArgs e)
     {
-      _viewPort.Width = Width - 16;
-      _viewPort.Height = Height - 16;
+      _viewPort.Width = e.NewSize.Width - 16;
+      _viewPort.Height = e.NewSize.Height - 16;
       Update();
     }
 

@@ -55,7 +55,7 @@ namespace MathCurve.Core.Common
 
     public Point2D Clone()
     {
-      return new Point2D((Point)this);
+      return new Point2D((Point)this, _isNode);
     }
 
     public void Swap(Point2D p)
@@ -83,7 +83,7 @@ namespace MathCurve.Core.Common
 
     public override bool Equals(object obj)
     {
-      if (obj.GetType() != typeof(Point2D)) return false;
+      if (obj == null || obj.GetType() != typeof(Point2D)) return false;
       Point2D p = (Point2D)obj;
       return _x == p._x && _y == p._y;
     }

@@ -28,7 +28,7 @@ namespace MathCurve.Core.Common
         public void Add(List<List<Point2D>> sequences)
         {
             _sequences.AddRange(sequences);
-            _lastSequence = _sequences[_sequences.Count - 1];
+            if (_sequences.Count > 0) _lastSequence = _sequences[_sequences.Count - 1];
         }
         // 将二维点坐标加入最后一个序列
         public void Add(Point2D p)

@@ -90,7 +90,7 @@ namespace MathCurve.Core.Common
             else if (p1.Y > p2.Y)
             {
                 p1.Swap(p2);
-                hasChanged = true;
+                hasChanged = !hasChanged;
             }
             if (p1.Y > Maxy || p2.Y < Miny)
             {
@@ -120,6 +120,8 @@ namespace MathCurve.Core.Common
 
         public static bool operator ==(Region2D region1, Region2D region2)
         {
+            if (ReferenceEquals(region1, null) || ReferenceEquals(region2, null))
+                return ReferenceEquals(region1, region2);
             return (region1._maxx == region2._maxx
                     && region1._maxy == region2._maxy
                     && region1._minx == region2._minx
@@ -128,10 +130,7 @@ namespace MathCurve.Core.Common
 
         public static bool operator !=(Region2D region1, Region2D region2)
         {
-            return !(region1._maxx == region2._maxx
-                    && region1._maxy == region2._maxy
-                    && region1._minx == region2._minx)
-                    || !(region1._miny == region2._miny);
+            return !(region1 == region2);
         }
 
         public override int GetHashCode()
@@ -141,7 +140,7 @@ namespace MathCurve.Core.Common
 
         public override bool Equals(object obj)
         {
-            if (obj.GetType() != typeof (Region2D))
+            if (obj == null || obj.GetType() != typeof (Region2D))
                 return false;
             var r = (Region2D) obj;
             return (_maxx == r._maxx

@@ -77,7 +77,8 @@ namespace MathCurve.Core.Charts.Layers
                         text.Margin = new Thickness(t.X + 3, zero_zero.Y - 15, 0, 0);
                         text.Height = 15;
                     }
-                    if (t.X + text.ActualWidth < _viewPort2D.Width)
+                    text.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+                    if (t.X + text.DesiredSize.Width < _viewPort2D.Width)
                         layer.Children.Add(text);
                 }
                 val++;
@@ -109,7 +110,8 @@ namespace MathCurve.Core.Charts.Layers
                         text.TextAlignment = TextAlignment.Right;
                     }
 
-                    if (t.Y + text.ActualHeight < _viewPort2D.Height)
+                    text.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+                    if (t.Y + text.DesiredSize.Height < _viewPort2D.Height)
                         layer.Children.Add(text);
                 }
                 val++;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace MathCurve.Core.Expressions.Funjects
 {
@@ -45,8 +46,8 @@ namespace MathCurve.Core.Expressions.Funjects
 
         public override string ToString(bool natural)
         {
-            if (natural) return _value < 0 ? "(" + Value.ToString() + ")" : Value.ToString();
-            else return Type + "(" + Value + ")";
+            if (natural) return _value < 0 ? "(" + Value.ToString(CultureInfo.InvariantCulture) + ")" : Value.ToString(CultureInfo.InvariantCulture);
+            else return Type + "(" + Value.ToString(CultureInfo.InvariantCulture) + ")";
         }
 
     }

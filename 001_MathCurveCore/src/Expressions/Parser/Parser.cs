@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MathCurve.Core.Expressions.Funjects;
 
 namespace MathCurve.Core.Expressions.Parser
@@ -27,7 +28,8 @@ namespace MathCurve.Core.Expressions.Parser
 
             if (GetNextLexem())
             {
-                return ProcessAddition();
+                IFunject result = ProcessAddition();
+                return _lastLexem.Type == LexemType.UNDEFINED ? result : null;
             }
             else
             {
@@ -45,6 +47,7 @@ namespace MathCurve.Core.Expressions.Parser
 
             if (_position == _length)
             {
+                _lastLexem = new Lexem(LexemType.UNDEFINED, "");
                 return false;
             }
 
@@ -243,7 +246,7 @@ namespace MathCurve.Core.Expressions.Parser
                         {
                             return null;
                         }
-                        IFunject xRight = ProcessUnar();
+                        IFunject xRight = ProcessPower();
                         if (xRight != null)
                         {
                             List<IFunject> funcArgs = new List<IFunject>();
@@ -290,7 +293,7 @@ namespace MathCurve.Core.Expressions.Parser
                 }
                 else
                 {
-                    IFunject x = ProcessUnar();
+                    IFunject x = ProcessPower();
                     if (x != null)
                     {
                         List<IFunject> funcArgs = new List<IFunject>();
@@ -337,7 +340,7 @@ namespace MathCurve.Core.Expressions.Parser
             }
             else if (_lastLexem.Type == Lexem.Type_NUMBER)
             {
-                IFunject x = new FNumber(double.Parse(_lastLexem.Value));
+                IFunject x = new FNumber(double.Parse(_lastLexem.Value, CultureInfo.InvariantCulture));
                 GetNextLexem();
                 return x;
             }

@@ -41,7 +41,7 @@ namespace MathCurve.Core.Expressions.Funjects.General
             {
                 result += (Args[0] is FSub || Args[0] is FSum) ? "(" + Args[0].ToString(true) + ")" : Args[0].ToString(true);
                 result += "/";
-                result += (Args[1] is FSub || Args[1] is FSum) ? "(" + Args[1].ToString(true) + ")": Args[1].ToString(true);
+                result += (Args[1] is FSub || Args[1] is FSum || Args[1] is FMul || Args[1] is FDiv) ? "(" + Args[1].ToString(true) + ")": Args[1].ToString(true);
             }
             else result = base.ToString(false);
             return result;

@@ -31,7 +31,7 @@ namespace MathCurve.Core.Expressions.Funjects.General
         {
             if (natural)
             {
-                return "(e^" + Args[0].ToString(true) + ")";
+                return "(e^" + (Args[0] is FSub || Args[0] is FSum || Args[0] is FMul || Args[0] is FDiv ? "(" + Args[0].ToString(true) + ")" : Args[0].ToString(true)) + ")";
             }
             else return base.ToString(false);
         }

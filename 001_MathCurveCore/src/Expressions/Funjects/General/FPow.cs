@@ -49,9 +49,9 @@ namespace MathCurve.Core.Expressions.Funjects.General
 
             if (natural)
             {
-                exStr += ((a is FSub) || (a is FSum)) ? "(" + a.ToString(true) + ")" : a.ToString(true);
+                exStr += ((a is FSub) || (a is FSum) || (a is FMul) || (a is FDiv) || (a is FPow)) ? "(" + a.ToString(true) + ")" : a.ToString(true);
                 exStr += "^";
-                exStr += ((b is FSub) || (b is FSum)) ? "(" + b.ToString(true) + ")" : b.ToString(true);
+                exStr += ((b is FSub) || (b is FSum) || (b is FMul) || (b is FDiv)) ? "(" + b.ToString(true) + ")" : b.ToString(true);
             }
             else
                 exStr = base.ToString(false);

@@ -30,7 +30,7 @@ namespace MathCurve.Core.Expressions.Funjects.General
     public override string ToString(bool natural)
     {
       if (natural)
-        return "(" + Args[0].ToString(true) + " ^ 2)";
+        return "(" + (Args[0] is FSub || Args[0] is FSum || Args[0] is FMul || Args[0] is FDiv || Args[0] is FPow ? "(" + Args[0].ToString(true) + ")" : Args[0].ToString(true)) + " ^ 2)";
       else 
         return base.ToString(false);
     }

@@ -31,7 +31,7 @@ namespace MathCurve.Core.Expressions.Funjects.General
 
         public override string ToString(bool natural)
         {
-            if (natural) return Args[0].ToString(true) + " - " + Args[1].ToString(true);
+            if (natural) return Args[0].ToString(true) + " - " + (Args[1] is FSub || Args[1] is FSum ? "(" + Args[1].ToString(true) + ")" : Args[1].ToString(true));
             else return base.ToString(false);
         }
     }
