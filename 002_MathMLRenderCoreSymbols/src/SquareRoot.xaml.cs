@@ -46,7 +46,7 @@ namespace MathML.Render.Core.Symbols
             Segment4.Point = Config.GetSqrtP4((int)this.symbol.Height, this.symbol.StrokeThickness);
             Segment5.Point = Config.GetSqrtP5((int)this.symbol.Width, this.symbol.StrokeThickness);
 
-            this.CenterLineHeight = this.content.ActualHeight / 2;
+            this.CenterLineHeight = this.content.Margin.Top + this.content.ActualHeight / 2;
             return size;
         }
     }

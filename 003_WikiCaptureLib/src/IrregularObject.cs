@@ -111,10 +111,10 @@ namespace WikiCaptureLib
 
             base.OnStylusUp(e);
 
-            if (!IsMouseCaptured)
+            if (!IsStylusCaptured)
                 return;
 
-            ReleaseMouseCapture();
+            ReleaseStylusCapture();
 
             if (maskCanvas == null)
                 return;
@@ -122,6 +122,7 @@ namespace WikiCaptureLib
             Point lastPoint = points.Count > 0 ? points[points.Count - 1] : startPoint;
             maskCanvas.CreateToolBar(lastPoint.X, lastPoint.Y);
             isCompleted = true;
+            OnCompleted(this, EventArgs.Empty);
         }
 
         protected override void OnMouseDown(MouseButtonEventArgs e)
@@ -169,6 +170,7 @@ namespace WikiCaptureLib
             Point lastPoint = points.Count > 0 ? points[points.Count - 1] : startPoint;
             maskCanvas.CreateToolBar(lastPoint.X, lastPoint.Y);
             isCompleted = true;
+            OnCompleted(this, EventArgs.Empty);
         }
 
         #endregion

@@ -604,6 +604,7 @@ namespace WikiCaptureLib
 
                             }
                             bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                            stream.Position = 0;
                         }
                     }
 
@@ -635,9 +636,10 @@ namespace WikiCaptureLib
             wnd.Show();
 
             img.Source = ToImageSource(wnd);
+            wnd.Close();
 
 
-            string sTempFile = @"C:\Users\Default\AppData\Local\Temp\1.png";
+            string sTempFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "1.png");
             if (System.IO.File.Exists(sTempFile))
             {
                 System.IO.File.Delete(sTempFile);
