@@ -5,7 +5,7 @@ namespace MathCurve.Core.Expressions.Funjects
 {
   public class Funject : IFunject
   {
-    #region FENGSHUI
+    #region FACTORY
 
     public static bool isFunject(string name)
     {

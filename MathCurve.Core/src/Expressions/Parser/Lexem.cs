@@ -6,7 +6,7 @@ namespace MathCurve.Core.Expressions.Parser
         public const int Type_NUMBER = LexemType.NUMBER;
         public const int Type_VARIABLE = LexemType.VARIABLE;
         public const int Type_FUNCTOR = LexemType.FUNCTION;
-        public const int Type_CONSTANT = LexemType.CONSTATNT;
+        public const int Type_CONSTANT = LexemType.CONSTANT;
 
         public int Type { get; private set; }
         public string Value { get; private set; }

@@ -4,11 +4,11 @@ namespace MathCurve.Core.Expressions.Parser
 {
   public class NumberMatch : LexemMatch
   {
-    private static string _namberRegExp = @"\d*(?:\d\.|\.\d|\d)\d*(?:e[+\-]\d+)?";
+    private static string _numberRegExp = @"\d*(?:\d\.|\.\d|\d)\d*(?:e[+\-]\d+)?";
 
     public NumberMatch()
     {
-      _regex = new Regex(_namberRegExp);
+      _regex = new Regex(_numberRegExp);
     }
   }
 }

@@ -235,7 +235,7 @@ namespace MathCurve.Core.Expressions.Parser
 
         private IFunject ProcessPower()
         {
-            IFunject xLeft = ProcessUnar();
+            IFunject xLeft = ProcessUnary();
             if (xLeft != null)
             {
                 while (true)
@@ -272,7 +272,7 @@ namespace MathCurve.Core.Expressions.Parser
             }
         }
 
-        private IFunject ProcessUnar()
+        private IFunject ProcessUnary()
         {
             if (_lastLexem.Value == "+")
             {
@@ -282,7 +282,7 @@ namespace MathCurve.Core.Expressions.Parser
                 }
                 else
                 {
-                    return ProcessUnar();
+                    return ProcessUnary();
                 }
             }
             else if (_lastLexem.Value == "-")
