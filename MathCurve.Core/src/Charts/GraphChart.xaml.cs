@@ -15,7 +15,7 @@ namespace MathCurve.Core.Charts
     private bool _dragging;
     private double _dragX;
     private double _dragY;
-    private List<Layer> _layouts;
+    private List<Layer> _layers;
 
     public string FunctionString;
 
@@ -55,18 +55,18 @@ namespace MathCurve.Core.Charts
     
     private void AddLayer(Layer layer)
     {
-      if (_layouts == null) _layouts = new List<Layer>();
+      if (_layers == null) _layers = new List<Layer>();
 
       if (layer != null)
       {
-        _layouts.Add(layer);
+        _layers.Add(layer);
         Layouts.Children.Add(layer);
       }
     }
 
     private void Update()
     {
-      foreach (var l in _layouts)
+      foreach (var l in _layers)
         l.Update();
     }
 
@@ -143,21 +143,19 @@ namespace MathCurve.Core.Charts
 
     public void AddPoints(List<List<Point2D>> pointsSequences)
     {
-      var p = _viewPort;
       var pc = new PointsChart(pointsSequences);
       pc.DrawShadow = true;
       pc.DrawPoints = true;
-      AddLayer(new PointsLayer(p, pc));
+      AddLayer(new PointsLayer(_viewPort, pc));
     }
 
     public void AddFunction(string function, double minx, double maxx, int steps)
     {
-      var p = _viewPort;
       var fc = new FunctionChart(function, minx, maxx, steps);
       fc.Color = Colors.Blue;
       fc.DrawShadow = true;
       fc.DrawPoints = false;
-      AddLayer(new PointsLayer(p, fc));
+      AddLayer(new PointsLayer(_viewPort, fc));
     }
 
     public void AddChart(PointsChart pointsChart)

@@ -35,7 +35,7 @@ namespace MathCurve.Core.Charts
             get { return _yNotchesSize; }
         }
 
-        public NotchesType NotchesType1
+        public NotchesType NotchesType
         {
             get { return _notchesType; }
         }
@@ -48,11 +48,11 @@ namespace MathCurve.Core.Charts
             return result;
         }
 
-        public static Notches FixedSizeNotches(int xSizeCount, int ySizeCount)
+        public static Notches FixedSizeNotches(int xNotchesSize, int yNotchesSize)
         {
             var result = new Notches(NotchesType.FixedSize);
-            result._xNotchesSize = xSizeCount;
-            result._yNotchesSize = ySizeCount;
+            result._xNotchesSize = xNotchesSize;
+            result._yNotchesSize = yNotchesSize;
             return result;
         }
     }

@@ -31,18 +31,18 @@ namespace MathCurve.Core.Charts.DrawingObjects
         public override List<List<Point2D>> Sequences(Region2D region)
         {
             Point2DSequencesBuilder sb = new Point2DSequencesBuilder();
-            double lefti, right, dx;
+            double left, right, dx;
             double prevx = 0, prevy = 0;
             bool outside = true;
 
-            lefti = (region.Minx < _minx) ? _minx : region.Minx;
+            left = (region.Minx < _minx) ? _minx : region.Minx;
             right = (_maxx < region.Maxx) ? _maxx : region.Maxx;
 
-            if (lefti < right)
+            if (left < right)
             {
-                dx = (right - lefti) / _steps; //Step of the x's values
+                dx = (right - left) / _steps; //Step of the x's values
 
-                double x = lefti;
+                double x = left;
                 for (int i = 0; i < _steps + 1; i++)
                 { //Values of the line
                     double y = GetAt(x);

@@ -48,20 +48,19 @@ namespace MathCurve.Core.Charts.Layers
       const double SMALL_DIST = 3;
       var dx = System.Math.Pow(10, System.Math.Floor(System.Math.Log10(System.Math.Min(maxx - minx, maxy - miny))) - 1);
 
-      Line l;
       Point2D p;
 
       if (orig.Y < 0)
         orig.Y = 0.5;
       if (orig.Y > _viewPort2D.Height)
         orig.Y = _viewPort2D.Height - 0.5;
-      layer.Children.Add(l = new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = a.X, Y1 = orig.Y, X2 = b.X, Y2 = orig.Y });
+      layer.Children.Add(new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = a.X, Y1 = orig.Y, X2 = b.X, Y2 = orig.Y });
       
       if (orig.X < 0)
         orig.X = 0.5;
       if (orig.X > _viewPort2D.Width)
         orig.X = _viewPort2D.Width - 0.5;
-      layer.Children.Add(l = new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = orig.X, Y1 = a.Y, X2 = orig.X, Y2 = b.Y });
+      layer.Children.Add(new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = orig.X, Y1 = a.Y, X2 = orig.X, Y2 = b.Y });
 
       a = orig + new Point2D(-SMALL_DIST, -SMALL_DIST);
       b = orig + new Point2D(SMALL_DIST, SMALL_DIST);
@@ -71,7 +70,7 @@ namespace MathCurve.Core.Charts.Layers
       while (x <= maxx)
       {
         p = _viewPort2D.ToScreenPoint(x, 0);
-        layer.Children.Add(l = new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = p.X, Y1 = a.Y, X2 = p.X, Y2 = b.Y });
+        layer.Children.Add(new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = p.X, Y1 = a.Y, X2 = p.X, Y2 = b.Y });
 
         i++;
         x += dx;
@@ -82,7 +81,7 @@ namespace MathCurve.Core.Charts.Layers
       while (y <= maxy)
       {
         p = _viewPort2D.ToScreenPoint(0, y);
-        layer.Children.Add(l = new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = a.X, Y1 = p.Y, X2 = b.X, Y2 = p.Y });
+        layer.Children.Add(new Line { Stroke = _stroke, StrokeThickness = 1d, X1 = a.X, Y1 = p.Y, X2 = b.X, Y2 = p.Y });
 
         i++;
         y += dx;

@@ -35,21 +35,21 @@ namespace MathCurve.Core.Charts.Layers
 
             double step = Math.Pow(10, Math.Floor(Math.Log10(Math.Min(maxX - minX, maxY - minY))) - 1);
 
-            bool drawCentersInCuadrantOne = false,
-                drawCentersInCuadrantTwo = false,
-                drawCentersInCuadrantThree = false;
+            bool drawCentersInQuadrantOne = false,
+                drawCentersInQuadrantTwo = false,
+                drawCentersInQuadrantThree = false;
 
             if (zero_zero.Y < 0)
                 zero_zero.Y = 0.5;
             if (zero_zero.Y > _viewPort2D.Height - 12)
-                drawCentersInCuadrantThree = true;
+                drawCentersInQuadrantThree = true;
             if (zero_zero.Y > _viewPort2D.Height)
                 zero_zero.Y = _viewPort2D.Height;
 
             if (zero_zero.X < 0)
                 zero_zero.X = 0.5;
             if (zero_zero.X > _viewPort2D.Width - 12)
-                drawCentersInCuadrantTwo = true;
+                drawCentersInQuadrantTwo = true;
             if (zero_zero.X > _viewPort2D.Width)
                 zero_zero.X = _viewPort2D.Width - 0.5;
 
@@ -59,7 +59,7 @@ namespace MathCurve.Core.Charts.Layers
             {
                 Point2D t = _viewPort2D.ToScreenPoint(j, 0);
                 if (val == 0)
-                    drawCentersInCuadrantOne = true;
+                    drawCentersInQuadrantOne = true;
 
                 if (val % 10 == 0)
                 {
@@ -67,7 +67,7 @@ namespace MathCurve.Core.Charts.Layers
                     text.Text = j.ToString("0.########", CultureInfo.InvariantCulture);
                     text.FontSize = 10;
                     text.Foreground = _stroke;
-                    if (!drawCentersInCuadrantThree)
+                    if (!drawCentersInQuadrantThree)
                     {
                         text.Margin = new Thickness(t.X + 3, zero_zero.Y, 0, 0);
                     }
@@ -91,14 +91,14 @@ namespace MathCurve.Core.Charts.Layers
             {
                 Point2D t = _viewPort2D.ToScreenPoint(0, y);
 
-                if (val % 10 == 0 && (val != 0 || !drawCentersInCuadrantOne))
+                if (val % 10 == 0 && (val != 0 || !drawCentersInQuadrantOne))
                 {
                     TextBlock text = new TextBlock();
                     text.Text = y.ToString("0.########", CultureInfo.InvariantCulture);
                     text.Height = 10;
                     text.FontSize = 10;
                     text.Foreground = _stroke;
-                    if (!drawCentersInCuadrantTwo)
+                    if (!drawCentersInQuadrantTwo)
                     {
                         text.Margin = new Thickness(zero_zero.X + 3, t.Y, 0, 0);
                     }
