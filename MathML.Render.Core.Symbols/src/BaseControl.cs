@@ -104,7 +104,7 @@ namespace MathML.Render.Core.Symbols
         {
         }
 
-        public virtual void HorizontalEnlarge(double with)
+        public virtual void HorizontalEnlarge(double width)
         {
         }
         public virtual void VerticalEnlarge(double height)

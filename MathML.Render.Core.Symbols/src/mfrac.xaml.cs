@@ -35,16 +35,16 @@ namespace MathML.Render.Core.Symbols
             if (ChildNodes.Count() == 2)
             {
                 //分母
-                var isSucess = false;
-                var denominator_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level, out isSucess);
-                if (isSucess)
+                var isSuccess = false;
+                var denominator_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level, out isSuccess);
+                if (isSuccess)
                 {
                     content2.Content = denominator_control;
                 }
                 //分子
-                isSucess = false;
-                var numerator_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSucess);
-                if (isSucess)
+                isSuccess = false;
+                var numerator_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSuccess);
+                if (isSuccess)
                 {
                     content1.Content = numerator_control;
                 }

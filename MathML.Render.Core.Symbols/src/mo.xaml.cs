@@ -116,7 +116,7 @@ namespace MathML.Render.Core.Symbols
             double height = 32;
             // Only text exactly equal to ∫ takes the drawn-curve branch; everything else centers
             // on the text block.
-            if (XElement.Parse(this.Source).Value.ToString() != "∫")
+            if (XElement.Parse(this.Source).Value != "∫")
             {
                 // This is half the text block's height including its margins; 20-high text with no
                 // margins gives 10.

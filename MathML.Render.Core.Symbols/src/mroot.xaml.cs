@@ -31,15 +31,15 @@ namespace MathML.Render.Core.Symbols
             if (ChildNodes.Count() == 2)
             {
 
-                var isSucess = false;
-                var base_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSucess);
-                if (isSucess)
+                var isSuccess = false;
+                var base_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSuccess);
+                if (isSuccess)
                 {
                     content1.Content = base_control;
                 }
-                isSucess = false;
-                var power_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level + 1, out isSucess);
-                if (isSucess)
+                isSuccess = false;
+                var power_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level + 1, out isSuccess);
+                if (isSuccess)
                 {
                     content2.Content = power_control;
                 }

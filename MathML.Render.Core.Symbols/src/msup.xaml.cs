@@ -34,16 +34,16 @@ namespace MathML.Render.Core.Symbols
             // slots empty.
             if (ChildNodes.Count() == 2)
             { 
-                var isSucess = false;
-                var base_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSucess);
-                if (isSucess)
+                var isSuccess = false;
+                var base_control = SymbolFactory.CreateSymbol(ChildNodes[0].Name.ToString().Trim(), ChildNodes[0], this.Level, out isSuccess);
+                if (isSuccess)
                 {
                     content1.Content = base_control;
                 }
-                isSucess = false;
+                isSuccess = false;
                 // The exponent is built at Level + 1, one nesting level deeper than the base.
-                var power_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level + 1, out isSucess);
-                if (isSucess)
+                var power_control = SymbolFactory.CreateSymbol(ChildNodes[1].Name.ToString().Trim(), ChildNodes[1], this.Level + 1, out isSuccess);
+                if (isSuccess)
                 {
                     content2.Content = power_control;
                 }

@@ -27,14 +27,14 @@ namespace MathML.Render.Core.Symbols
             base.OnInitData();
             //字符串转为XML后获取到的所有节点
             var ChildNodes = XElement.Parse(this.Source).Elements().ToList();
-            var isSucess = false;
+            var isSuccess = false;
             BaseControl control = null;
             foreach (var node in ChildNodes)
             {
-                isSucess = false;
+                isSuccess = false;
                 // Each child is built at Level + 1 and added only if CreateSymbol reports success.
-                control = SymbolFactory.CreateSymbol(node.Name.ToString().Trim(), node, this.Level + 1, out isSucess);
-                if (isSucess)
+                control = SymbolFactory.CreateSymbol(node.Name.ToString().Trim(), node, this.Level + 1, out isSuccess);
+                if (isSuccess)
                 {
                     this.panel.Children.Add(control);
                 } 
