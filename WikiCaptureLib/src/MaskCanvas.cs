@@ -13,9 +13,9 @@ namespace WikiCaptureLib
     public class MaskCanvas : Canvas
     {
         // Holds a value indicating whether the selection region is changed via mouse event
-        private bool isMaskDraging;
+        private bool isMaskDragging;
         private Toolbar toolBar;
-        private System.Drawing.Bitmap orignalScreen;
+        private System.Drawing.Bitmap originalScreen;
         private readonly System.Windows.Shapes.Rectangle maskRectLeft = new Rectangle();
         private readonly System.Windows.Shapes.Rectangle maskRectRight = new Rectangle();
         private readonly System.Windows.Shapes.Rectangle maskRectTop = new Rectangle();
@@ -30,7 +30,7 @@ namespace WikiCaptureLib
         }
         public Size? DefaultSize { get; set; }
         public MaskWindow MaskWindow { get; set; }
-        public CaptureType CaputreScreenType { get; set; }
+        public CaptureType CaptureScreenType { get; set; }
         private Path selectionPath = new Path();
         private readonly Rectangle selectionBorder = new Rectangle();
         private RegionSizePanel regionSizePanel;
@@ -50,7 +50,7 @@ namespace WikiCaptureLib
             {
                 Cursor = CrossCursor.Create();//Set new cursor: CrossCursor。
 
-                orignalScreen = Utils.GetScreenSnapshot();
+                originalScreen = Utils.GetScreenSnapshot();
 
                 Canvas.SetLeft(maskRectLeft, 0d);
                 Canvas.SetTop(maskRectLeft, 0d);
@@ -64,7 +64,7 @@ namespace WikiCaptureLib
                 Children.Add(maskRectRight);
                 Children.Add(maskRectTop);
                 Children.Add(maskRectBottom);
-                if (CaputreScreenType == CaptureType.Normal)
+                if (CaptureScreenType == CaptureType.Normal)
                 {
                     maskRectLeft.Fill = maskRectRight.Fill = maskRectTop.Fill = maskRectBottom.Fill = Utils.MaskWindowBackground;
                     selectionBorder.Stroke = Utils.SelectionBorderBrush;
@@ -76,7 +76,7 @@ namespace WikiCaptureLib
                     Children.Add( regionObject);
                     ShowMask(Mouse.GetPosition(this));
                 }
-                else if (CaputreScreenType == CaptureType.Irregular)
+                else if (CaptureScreenType == CaptureType.Irregular)
                 {
                     irregularObject = new IrregularObject(this, Utils.MaskWindowBackground, Utils.SelectionBorderBrush);
                     irregularObject.Width = this.ActualWidth;
@@ -242,14 +242,14 @@ namespace WikiCaptureLib
 
         public void CreateToolBar(double left, double top)
         {
-            var realleft = left - toolBar.Width;
+            var realLeft = left - toolBar.Width;
             var realTop = top+2;
             if (left <= toolBar.Width)
             {
-                realleft = left;
+                realLeft = left;
             }
 
-            if(double.IsNaN(realleft) || double.IsNaN(realTop))
+            if(double.IsNaN(realLeft) || double.IsNaN(realTop))
             {
                 return;
             }
@@ -257,11 +257,11 @@ namespace WikiCaptureLib
             // Adjust toolbar display position
             if (realTop > SystemParameters.PrimaryScreenHeight - (SystemParameters.PrimaryScreenHeight - SystemParameters.WorkArea.Height))
             {
-                if (CaputreScreenType == CaptureType.Normal)
+                if (CaptureScreenType == CaptureType.Normal)
                 {
                     realTop = top - selectionRegion.Height - toolBar.Height - 2;
                 }
-                else if (CaputreScreenType == CaptureType.Irregular)
+                else if (CaptureScreenType == CaptureType.Irregular)
                 {
                     realTop = top - toolBar.Height - 2;
                 }
@@ -272,7 +272,7 @@ namespace WikiCaptureLib
                 realTop = 2;
             }
 
-            toolBar.Margin = new Thickness(realleft, realTop, 0, 0);
+            toolBar.Margin = new Thickness(realLeft, realTop, 0, 0);
             toolBar.SetValue(Panel.ZIndexProperty, 1);
 
             if (Children.Contains(toolBar))
@@ -289,15 +289,15 @@ namespace WikiCaptureLib
         {
             if (MaskWindow == null) return;
 
-            MaskWindow.CancelCaputre();
+            MaskWindow.CancelCapture();
 
-            if (CaputreScreenType == CaptureType.Normal)
+            if (CaptureScreenType == CaptureType.Normal)
             {
-                MaskWindow.ScreenCaputre.OnScreenCaputreCompleted(null, RegionCapture(selectionRegion));
+                MaskWindow.ScreenCapture.OnScreenCaputreCompleted(null, RegionCapture(selectionRegion));
             }
-            else if (CaputreScreenType == CaptureType.Irregular)
+            else if (CaptureScreenType == CaptureType.Irregular)
             {
-                MaskWindow.ScreenCaputre.OnScreenCaputreCompleted(null, IrregularCapture(this.irregularObject, MaskWindow));
+                MaskWindow.ScreenCapture.OnScreenCaputreCompleted(null, IrregularCapture(this.irregularObject, MaskWindow));
             }
         }
 
@@ -306,16 +306,16 @@ namespace WikiCaptureLib
         {
             if (MaskWindow == null) return;
 
-            MaskWindow.CancelCaputre();
-            MaskWindow.ScreenCaputre.OnScreenCaputreSaved(null, CaputreScreenType == CaptureType.Normal
+            MaskWindow.CancelCapture();
+            MaskWindow.ScreenCapture.OnScreenCaputreSaved(null, CaptureScreenType == CaptureType.Normal
                 ? RegionCapture(selectionRegion) : IrregularCapture(this.irregularObject, MaskWindow));
         }
 
         // Invoked when Exit button is clicked
         private void toolBar_CaptureExit()
         {
-            MaskWindow.CancelCaputre();
-            MaskWindow.ScreenCaputre.OnScreenCaputreCancelled(null);
+            MaskWindow.CancelCapture();
+            MaskWindow.ScreenCapture.OnScreenCaputreCancelled(null);
         }
 
         internal void HandleIndicatorMouseDown(MouseButtonEventArgs e)
@@ -325,7 +325,7 @@ namespace WikiCaptureLib
         // get Capture
         private void ShowMask(Point mousePoint)
         {
-            if (CaputreScreenType == CaptureType.Normal)
+            if (CaptureScreenType == CaptureType.Normal)
             {
                 selectionBorder.Visibility = Visibility.Visible;
                 selectionStartPoint = mousePoint;
@@ -359,7 +359,7 @@ namespace WikiCaptureLib
                     if (Math.Abs(diffX) >= SystemParameters.MinimumHorizontalDragDistance ||
                             Math.Abs(diffY) >= SystemParameters.MinimumVerticalDragDistance)
                     {
-                        isMaskDraging = true;
+                        isMaskDragging = true;
                         double left = currX < startX ? currX : startX;
                         double top = currY < startY ? currY : startY;
                         double width = diffX < 0 ? -diffX : diffX;
@@ -371,11 +371,11 @@ namespace WikiCaptureLib
                         // Judgement whether the Capture size is initialized
                         if (DefaultSize != null && updateType == UpdateMaskType.ForMouseLeftButtonUp)
                         {
-                            isMaskDraging = true;
+                            isMaskDragging = true;
                         }
                         else
                         {
-                            isMaskDraging = false;
+                            isMaskDragging = false;
                         }
                     }
                 }
@@ -429,7 +429,7 @@ namespace WikiCaptureLib
         private void HideMask()
         {
             if (IsMouseCaptured) ReleaseMouseCapture();
-            if (isMaskDraging)
+            if (isMaskDragging)
             {
                 //显示surface 
                 SetIndicator(this.selectionRegion);
@@ -443,7 +443,7 @@ namespace WikiCaptureLib
         {
             try
             {
-                isMaskDraging = false;
+                isMaskDragging = false;
                 selectionEndPoint = null;
                 selectionStartPoint = null;
                 selectionBorder.Visibility = Visibility.Hidden;
@@ -485,7 +485,7 @@ namespace WikiCaptureLib
         }
 
         // Set language to toolbar buttons
-        public void BindLanuage(string exitText, string completeText)
+        public void BindLanguage(string exitText, string completeText)
         {
             if (toolBar == null) return;
 
@@ -499,7 +499,7 @@ namespace WikiCaptureLib
             try {
                 System.Drawing.Rectangle rect = Utils.ToRectangle(region);
                 System.Drawing.Rectangle createdRect = new System.Drawing.Rectangle(0, 0, rect.Width, rect.Height);
-                if (orignalScreen == null)
+                if (originalScreen == null)
                 {
                     return null;
                 }
@@ -509,7 +509,7 @@ namespace WikiCaptureLib
                 System.Drawing.Bitmap bitmap = Utils.BitmapSourceToBitmap(renderBmp);
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
                 {
-                    g.DrawImage(orignalScreen, createdRect, rect, System.Drawing.GraphicsUnit.Pixel);
+                    g.DrawImage(originalScreen, createdRect, rect, System.Drawing.GraphicsUnit.Pixel);
                 }
                 return bitmap;
             }
@@ -528,14 +528,13 @@ namespace WikiCaptureLib
                 Rect irregularRect = irregularObject.Bounds;
                 irregularRect = new Rect(Utils.ResizeValueFromDpi(irregularRect.X), Utils.ResizeValueFromDpi(irregularRect.Y), Utils.ResizeValueFromDpi(irregularRect.Width), Utils.ResizeValueFromDpi(irregularRect.Height));
 
-                Rect window_rect = new Rect(window.Left + irregularRect.Left, window.Top + irregularRect.Top, irregularRect.Width, irregularRect.Height); ;
+                Rect windowRect = new Rect(window.Left + irregularRect.Left, window.Top + irregularRect.Top, irregularRect.Width, irregularRect.Height);
                 //points
                 foreach (Point pt in irregularObject.Points)
                 {
                     points.Add(new Point((Utils.ResizeValueFromDpi(pt.X) + window.Left), Utils.ResizeValueFromDpi(pt.Y) + window.Top));
                 }
-                Point[] drawPoints = points.ToArray();
-                return IrregularCapture(window_rect, drawPoints);
+                return IrregularCapture(windowRect, points.ToArray());
 
             }
             catch (Exception)
@@ -562,16 +561,15 @@ namespace WikiCaptureLib
         {
             try
             {
-                List<byte> pp = new List<byte>();
+                List<byte> pointTypes = new List<byte>();
 
                 // Get all the points you need to draw
-                List<System.Drawing.Point> PointList = new List<System.Drawing.Point>();
+                List<System.Drawing.Point> pointList = new List<System.Drawing.Point>();
 
                 foreach (Point v in points)
                 {
-                    System.Drawing.Point iPoint = new System.Drawing.Point((int)(v.X - x), (int)(v.Y - y));
-                    PointList.Add(iPoint);
-                    pp.Add(0x01);
+                    pointList.Add(new System.Drawing.Point((int)(v.X - x), (int)(v.Y - y)));
+                    pointTypes.Add((byte)System.Drawing.Drawing2D.PathPointType.Line);
                 }
 
                 System.IO.MemoryStream stream = new System.IO.MemoryStream();
@@ -586,12 +584,12 @@ namespace WikiCaptureLib
                         graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                         graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                         graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath(PointList.ToArray(), pp.ToArray()))
+                        using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath(pointList.ToArray(), pointTypes.ToArray()))
                         {
                             graphics.SetClip(path);
                             System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, (int)width, (int)height);
                             System.Drawing.Rectangle rect2 = new System.Drawing.Rectangle((int)x, (int)y, (int)width, (int)height);
-                            graphics.DrawImage(this.orignalScreen, rect, rect2, System.Drawing.GraphicsUnit.Pixel);
+                            graphics.DrawImage(this.originalScreen, rect, rect2, System.Drawing.GraphicsUnit.Pixel);
                             for (int i = 0; i < bitmap.Width; i++)
                             {
                                 for (int t = 0; t < bitmap.Height; t++)

@@ -14,11 +14,11 @@ namespace WikiCaptureLib
         private readonly MaskCanvas maskCanvas = new MaskCanvas();
         private DispatcherTimer timer;
 
-        public ScreenCapture ScreenCaputre { get; private set; }
+        public ScreenCapture ScreenCapture { get; private set; }
 
         public MaskWindow(ScreenCapture screenCapture)
         {
-            this.ScreenCaputre = screenCapture;
+            this.ScreenCapture = screenCapture;
             this.WindowStyle = WindowStyle.None;
             this.AllowsTransparency = true;
             this.Background = Brushes.Transparent;
@@ -34,7 +34,7 @@ namespace WikiCaptureLib
         public void ShowMaskWindow(int timeOutSeconds, Size? defaultSize, CaptureType type)
         {
             maskCanvas.MaskWindow = this;
-            maskCanvas.CaputreScreenType = type;
+            maskCanvas.CaptureScreenType = type;
             maskCanvas.DefaultSize = defaultSize;
             // Fully transparent pixels let the mouse through, so the background keeps an alpha of 1
             maskCanvas.Background = new SolidColorBrush(Color.FromArgb(1, 255, 255, 255));
@@ -50,8 +50,8 @@ namespace WikiCaptureLib
                 timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(timeOutSeconds) };
                 timer.Tick += (sender, e) =>
                 {
-                    CancelCaputre();
-                    ScreenCaputre.OnScreenCaputreCancelled(this);
+                    CancelCapture();
+                    ScreenCapture.OnScreenCaputreCancelled(this);
                 };
                 timer.Start();
             }
@@ -61,13 +61,13 @@ namespace WikiCaptureLib
         }
 
         // The canvas creates its toolbar when loaded, so the texts are handed on again then
-        public void BindLanuage(string exit, string complete)
+        public void BindLanguage(string exit, string complete)
         {
-            maskCanvas.BindLanuage(exit, complete);
-            maskCanvas.Loaded += (sender, e) => maskCanvas.BindLanuage(exit, complete);
+            maskCanvas.BindLanguage(exit, complete);
+            maskCanvas.Loaded += (sender, e) => maskCanvas.BindLanguage(exit, complete);
         }
 
-        public void CancelCaputre()
+        public void CancelCapture()
         {
             if (timer != null) timer.Stop();
             Close();

@@ -25,20 +25,20 @@ namespace WikiCaptureLib
         public event EventHandler<ScreenCaputredEventArgs> ScreenCaputreSaved;
         public event EventHandler<ScreenCaputredEventArgs> ScreenCaputreCompleted;
 
-        public void StartCaputre(int timeOutSeconds, CaptureType caputreType,
+        public void StartCaputre(int timeOutSeconds, CaptureType captureType,
             string exitText, string completeText)
         {
-            StartCaputre(timeOutSeconds, null, caputreType,
+            StartCaputre(timeOutSeconds, null, captureType,
                 exitText, completeText);          
         }
 
-        public void StartCaputre(int timeOutSeconds, System.Windows.Size? defaultSize, CaptureType caputreType,
+        public void StartCaputre(int timeOutSeconds, System.Windows.Size? defaultSize, CaptureType captureType,
         string exit, string complete)
         {
             MaskWindow window = new MaskWindow(this);
 
-            window.ShowMaskWindow(timeOutSeconds, defaultSize, caputreType);
-            window.BindLanuage(exit, complete);
+            window.ShowMaskWindow(timeOutSeconds, defaultSize, captureType);
+            window.BindLanguage(exit, complete);
         }
 
         internal void OnScreenCaputreCompleted(object sender, System.Drawing.Bitmap capturedBmp)
